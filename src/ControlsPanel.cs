@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+using InControl;
+
+[AddComponentMenu("Ixrebex/UI/ControlsPanel")]
+public class ControlsPanel : MonoBehaviour {
+	public GameObject backButton;
+	
+	public ControlsPanel() {
+		
+	}
+
+	/// <summary>
+	/// Hides the on-screen back button, clears any select handler and routes the back action here.
+	/// </summary>
+	void Start() {
+		ObjectManager.Set_Active(backButton, false);
+
+		GameManager.Instance.controller.SetSelectButtonMethod (null, string.Empty);
+		GameManager.Instance.controller.SetBackButtonMethod (this, "Back");
+	}
+
+	void Update() {
+		// Pressing select also leaves this screen, the same as back.
+		if(ControlsManager.Instance.GetB_Select()) {
+			Back ();
+		}
+	}
+
+	private void Back() {
+		GameManager.Instance.controller.TransitionToMainMenu();
+	}
+}
