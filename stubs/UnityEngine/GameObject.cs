@@ -1,0 +1,189 @@
+// Stand-in for UnityEngine.GameObject: components, activation with Awake on first activation, and lookup by name.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		List<Component> mComponents = new List<Component>();
+		Transform mTransform;
+		bool mActiveSelf = true;
+
+		public GameObject() : this("New Game Object")
+		{
+		}
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			mTransform = new Transform();
+			mTransform.mGameObject = this;
+			mComponents.Add(mTransform);
+			Host.sObjects.Add(this);
+		}
+
+		public Transform transform
+		{
+			get { return mTransform; }
+		}
+
+		public bool activeSelf
+		{
+			get { return mActiveSelf; }
+		}
+
+		public bool activeInHierarchy
+		{
+			get { return mActiveSelf && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); }
+		}
+
+		public void SetActive(bool value)
+		{
+			mActiveSelf = value;
+			if (activeInHierarchy)
+				AwakeTree();
+		}
+
+		void AwakeTree()
+		{
+			foreach (Component c in mComponents.ToArray())
+			{
+				if (c is MonoBehaviour)
+					((MonoBehaviour)c).WakeUp();
+			}
+			foreach (Transform child in mTransform.mChildren.ToArray())
+			{
+				if (child.gameObject.mActiveSelf)
+					child.gameObject.AwakeTree();
+			}
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		/// <summary>
+		/// Adds the [RequireComponent] types first; Awake runs at once when the object is active
+		/// in the hierarchy, else at its first activation.
+		/// </summary>
+		public Component AddComponent(Type type)
+		{
+			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				if (GetComponent(require.m_Type) == null)
+					AddComponent(require.m_Type);
+			}
+
+			Component component = (Component)Activator.CreateInstance(type);
+			component.mGameObject = this;
+			if (component is Transform)
+			{
+				// A RectTransform takes the place of the plain Transform.
+				((Transform)component).TakeOver(mTransform);
+				mComponents[mComponents.IndexOf(mTransform)] = component;
+				mTransform = (Transform)component;
+				return component;
+			}
+
+			mComponents.Add(component);
+			if (component is MonoBehaviour)
+			{
+				Host.sBehaviours.Add((MonoBehaviour)component);
+				if (activeInHierarchy)
+					((MonoBehaviour)component).WakeUp();
+			}
+			return component;
+		}
+
+		internal void RemoveComponent(Component component)
+		{
+			mComponents.Remove(component);
+			component.Kill();
+		}
+
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in mComponents)
+			{
+				if (type.IsInstanceOfType(c) && c != null)
+					return c;
+			}
+			return null;
+		}
+
+		public T GetComponent<T>()
+		{
+			return (T)(object)GetComponent(typeof(T));
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			T[] found = GetComponentsInChildren<T>();
+			return found.Length > 0 ? found[0] : default(T);
+		}
+
+		/// <summary>
+		/// This object's components and those of its active children, depth first.
+		/// </summary>
+		public T[] GetComponentsInChildren<T>()
+		{
+			List<T> found = new List<T>();
+			Collect(found);
+			return found.ToArray();
+		}
+
+		void Collect<T>(List<T> found)
+		{
+			foreach (Component c in mComponents)
+			{
+				if (c is T && c != null)
+					found.Add((T)(object)c);
+			}
+			foreach (Transform child in mTransform.mChildren)
+			{
+				if (child.gameObject.mActiveSelf)
+					child.gameObject.Collect(found);
+			}
+		}
+
+		internal IEnumerable<Component> components
+		{
+			get { return mComponents; }
+		}
+
+		public static GameObject Find(string name)
+		{
+			foreach (GameObject go in Host.sObjects)
+			{
+				if (go.name == name && go.activeInHierarchy)
+					return go;
+			}
+			return null;
+		}
+
+		internal override Object Clone()
+		{
+			GameObject copy = new GameObject(name + "(Clone)");
+			copy.transform.localPosition = mTransform.localPosition;
+			foreach (Component c in mComponents)
+			{
+				if (!(c is Transform))
+					copy.AddComponent(c.GetType());
+			}
+			return copy;
+		}
+
+		internal void DestroyTree()
+		{
+			foreach (Transform child in mTransform.mChildren.ToArray())
+				child.gameObject.DestroyTree();
+			mDestroyed = true;
+			mTransform.parent = null;
+			foreach (Component c in mComponents.ToArray())
+				c.Kill();
+			Host.sObjects.Remove(this);
+		}
+	}
+}
