@@ -40,13 +40,13 @@ public class ComponentTests : GameTest
 		flag.state = true;
 		button.scriptWithMethod = receiver;
 		button.methodToInvoke = "Take";
-		button.methodParameters = new Object[] { number, real, text, flag };
+		button.methodParameters = new Object[] { text, number, real, flag };
 		Host.Frame();
 
 		Assert.True(Host.Click("Button"));
-		Assert.Equal(7, GMBase.GetInt(receiver.parameters));
-		Assert.Equal(1.5f, GMBase.GetFloat(receiver.parameters, 1));
-		Assert.Equal("x", GMBase.GetString(receiver.parameters, 2));
+		Assert.Equal("x", GMBase.GetString(receiver.parameters));
+		Assert.Equal(7, GMBase.GetInt(receiver.parameters, 1));
+		Assert.Equal(1.5f, GMBase.GetFloat(receiver.parameters, 2));
 		Assert.True(GMBase.GetBool(receiver.parameters, 3));
 
 		button.IsInteractable = false;
@@ -61,10 +61,10 @@ public class ComponentTests : GameTest
 	[Fact]
 	public void GettersGiveDefaultsForNullOrEmptyParameters()
 	{
-		Assert.Equal(0, GMBase.GetInt(null));
-		Assert.Equal(0, GMBase.GetFloat(new object[0]));
-		Assert.Equal(string.Empty, GMBase.GetString(null));
-		Assert.False(GMBase.GetBool(new object[0], 2));
+		Assert.Equal(0, GMBase.GetInt(null) + GMBase.GetInt(new object[0]));
+		Assert.Equal(0, GMBase.GetFloat(null) + GMBase.GetFloat(new object[0]));
+		Assert.Equal(string.Empty, GMBase.GetString(null) + GMBase.GetString(new object[0]));
+		Assert.False(GMBase.GetBool(null) || GMBase.GetBool(new object[0], 2));
 	}
 
 	[Fact]

@@ -69,7 +69,9 @@ public class InputTests : GameTest
 	[Fact]
 	public void StartReportsMissingDevicesAndProfiles()
 	{
-		ControlsManager manager = Scenes.BuildControls();
+		ControlsManager manager = ControlsManager.Instance;
+		Assert.Same(manager, Find<ControlsManager>("_ControlsManager"));
+		Assert.NotNull(manager.inControlManager);
 		Host.Frame();
 		Assert.Contains("Error: ControlsManager: There are no devices!", Log);
 		Assert.Empty(manager.players);
@@ -117,13 +119,13 @@ public class InputTests : GameTest
 		Host.Frame();
 		PlayerControls pad = manager.player1;
 
-		Host.Frame(KeyCode.Q, KeyCode.E, KeyCode.Z, KeyCode.C, KeyCode.R, KeyCode.Y, KeyCode.V, KeyCode.N, KeyCode.F, KeyCode.H);
-		Assert.True(pad.GetA_Select() && pad.GetB_Select() && pad.GetA() && pad.GetB() && pad.GetX() && pad.GetY());
-		Assert.True(pad.GetStart() && pad.GetSelect() && pad.GetLB() && pad.GetRB() && pad.GetLS() && pad.GetRS());
-		Host.Frame(KeyCode.Q, KeyCode.E, KeyCode.Z, KeyCode.C, KeyCode.R, KeyCode.Y, KeyCode.V, KeyCode.N, KeyCode.F, KeyCode.H);
-		Assert.False(pad.GetA_Select() || pad.GetA() || pad.GetStart() || pad.GetSelect() || pad.GetLB() || pad.GetRS());
-		Assert.True(pad.GetA(true) && pad.GetB(true) && pad.GetX(true) && pad.GetY(true) && pad.GetStart(true) && pad.GetSelect(true));
-		Assert.True(pad.GetLB(true) && pad.GetRB(true) && pad.GetLS(true) && pad.GetRS(true));
+		Host.Frame(KeyCode.Q, KeyCode.Z, KeyCode.R, KeyCode.V, KeyCode.F);
+		Assert.True(pad.GetA_Select() && pad.GetA() && pad.GetX() && pad.GetStart() && pad.GetLB() && pad.GetLS());
+		Assert.False(pad.GetB_Select() || pad.GetB(true) || pad.GetY(true) || pad.GetSelect(true) || pad.GetRB(true) || pad.GetRS(true));
+		Host.Frame(KeyCode.Q, KeyCode.Z, KeyCode.R, KeyCode.V, KeyCode.F, KeyCode.E, KeyCode.C, KeyCode.Y, KeyCode.N, KeyCode.H);
+		Assert.True(pad.GetB_Select() && pad.GetB() && pad.GetY() && pad.GetSelect() && pad.GetRB() && pad.GetRS());
+		Assert.False(pad.GetA_Select() || pad.GetA() || pad.GetX() || pad.GetStart() || pad.GetLB() || pad.GetLS());
+		Assert.True(pad.GetA(true) && pad.GetX(true) && pad.GetStart(true) && pad.GetLB(true) && pad.GetLS(true));
 
 		Host.Frame(KeyCode.D, KeyCode.S, KeyCode.Equals, KeyCode.LeftBracket, KeyCode.T, KeyCode.J, KeyCode.U, KeyCode.O);
 		Assert.Equal(new float[] { 1, -1, 1, -1, -1, 1, 1, 1 }, new float[] { pad.LS_X(), pad.LS_Y(), pad.RS_X(), pad.RS_Y(), pad.DP_X(), pad.DP_Y(), pad.LT(), pad.RT() });

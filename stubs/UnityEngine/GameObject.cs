@@ -10,10 +10,6 @@ namespace UnityEngine
 		Transform mTransform;
 		bool mActiveSelf = true;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -19,11 +19,6 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime
-		{
-			get { return Host.Step; }
-		}
-
 		public static float smoothDeltaTime
 		{
 			get { return Host.Step; }

@@ -33,11 +33,9 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
-
 		public static Quaternion identity
 		{
-			get { return new Quaternion { w = 1 }; }
+			get { return new Quaternion(); }
 		}
 	}
 
@@ -83,7 +81,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Return, Escape, Space, Minus, Period, Alpha0, Semicolon, Equals, Quote, LeftBracket, RightBracket,
+		Return, Escape, Minus, Period, Alpha0, Semicolon, Equals, Quote, LeftBracket, RightBracket,
 		A, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, Y, Z,
 		UpArrow, DownArrow, RightArrow, LeftArrow,
 	}
@@ -92,8 +90,6 @@ namespace UnityEngine
 	{
 		Skybox = 1,
 		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4,
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
