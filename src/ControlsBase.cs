@@ -825,8 +825,8 @@ public class ControlsBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Passing -1 detaches the player's device; the count below refuses a change that would leave
-	/// fewer than two players with a device.
+	/// Passing -1 detaches the player's device; the count below refuses to detach the last
+	/// device left.
 	/// </summary>
 	public void SetPlayerDevice(PlayerControls player, int deviceIndex)
 	{
@@ -841,8 +841,8 @@ public class ControlsBase : MonoBehaviour
 			}
 		}
 
-		// With 4 players, 3 detached ones (more than 4 - 2) blocks the change.
-		if (playerCount > mPlayers.Count - 2)
+		// With 4 players, 3 detached ones (more than 4 - 2) blocks a detach; an attach goes through.
+		if (deviceIndex == -1 && playerCount > mPlayers.Count - 2)
 		{
 			Debug.LogError("ControlsManager: the last device was about to be detached. You need at least one active device!");
 			return;

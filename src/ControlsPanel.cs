@@ -11,9 +11,10 @@ public class ControlsPanel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Hides the on-screen back button, clears any select handler and routes the back action here.
+	/// Each time the panel is brought in, hides the on-screen back button, clears any select
+	/// handler and routes the back action here.
 	/// </summary>
-	void Start() {
+	void OnEnable() {
 		ObjectManager.Set_Active(backButton, false);
 
 		GameManager.Instance.controller.SetSelectButtonMethod (null, string.Empty);

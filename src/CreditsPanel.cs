@@ -13,10 +13,10 @@ public class CreditsPanel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the build version with a "v" prefix and starts scrolling; the version label is
-	/// optional but the scroll must be assigned.
+	/// Each time the panel is brought in, shows the build version with a "v" prefix and starts
+	/// scrolling; the version label is optional but the scroll must be assigned.
 	/// </summary>
-	void Start() {
+	void OnEnable() {
 		ObjectManager.Set_Active(backButton, false);
 
 		GameManager.Instance.controller.SetSelectButtonMethod (null, string.Empty);

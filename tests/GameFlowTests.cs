@@ -111,13 +111,14 @@ public class GameFlowTests : GameTest
 		Assert.Equal(1, Find<BetterButton>("B_Prompt").GetComponentInChildren<Text>().color.a);
 		Assert.False(Find<BetterButton>("A_Prompt").IsInteractable);
 
-		Assert.True(Host.Click("B_Prompt"));
+		Press(KeyCode.E);
 		Assert.True(Shown("TitleScreen"));
 		Assert.False(Shown("Controls_Panel"));
 		Assert.True(Find<MenuNavigation>("Menu").canUse);
 
+		// A second visit sets the panel up again.
 		Host.Click("Controls");
-		Press(KeyCode.E);
+		Assert.True(Host.Click("B_Prompt"));
 		Assert.True(Shown("TitleScreen"));
 	}
 
@@ -136,6 +137,10 @@ public class GameFlowTests : GameTest
 		Press(KeyCode.Escape);
 		Assert.Equal(1, scroll.verticalNormalizedPosition);
 		Assert.True(Shown("TitleScreen"));
+
+		Host.Click("Credits");
+		Host.Wait(2.0f);
+		Assert.InRange(scroll.verticalNormalizedPosition, 0.85f, 0.95f);
 	}
 
 	[Fact]

@@ -103,7 +103,8 @@ public class InputTests : GameTest
 		Assert.Contains("Error: ControlsManager: the last device was about to be detached.", Log);
 		Assert.Equal("Keyboard1", manager.player1.DeviceName);
 
-		manager.player2.SetDevice(1, false);
+		manager.SetPlayerDevice(manager.player2, 1);
+		Assert.Equal("Keyboard2", manager.player2.DeviceName);
 		manager.SetPlayerDevice(manager.player3, 2);
 		Assert.Equal("Keyboard3", manager.player3.DeviceName);
 		manager.player3.SetDevice(2, true);

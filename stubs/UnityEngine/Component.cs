@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Component, Transform, RectTransform and MonoBehaviour: messages by name, Awake/Start/Update and coroutines.
+// Stand-in for UnityEngine.Component, Transform, RectTransform and MonoBehaviour: messages by name, Awake/OnEnable/Start/Update and coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -179,12 +179,20 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal void WakeUp()
+		/// <summary>
+		/// Awake the first time, then OnEnable.
+		/// </summary>
+		internal void Enable()
 		{
-			if (mAwake || mDestroyed)
+			if (mDestroyed)
 				return;
-			mAwake = true;
-			Call("Awake");
+			if (!mAwake)
+			{
+				mAwake = true;
+				Call("Awake");
+			}
+			if (!mDestroyed)
+				Call("OnEnable");
 		}
 
 		internal override void Kill()

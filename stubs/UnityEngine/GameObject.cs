@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GameObject: components, activation with Awake on first activation, and lookup by name.
+// Stand-in for UnityEngine.GameObject: components, activation with Awake on first activation and OnEnable on each, and lookup by name.
 using System;
 using System.Collections.Generic;
 
@@ -34,24 +34,29 @@ namespace UnityEngine
 			get { return mActiveSelf && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); }
 		}
 
+		/// <summary>
+		/// When this turns the object from inactive to active in the hierarchy, its behaviours and
+		/// those of its active children get Awake the first time and OnEnable each time.
+		/// </summary>
 		public void SetActive(bool value)
 		{
+			bool wasActive = activeInHierarchy;
 			mActiveSelf = value;
-			if (activeInHierarchy)
-				AwakeTree();
+			if (!wasActive && activeInHierarchy)
+				EnableTree();
 		}
 
-		void AwakeTree()
+		void EnableTree()
 		{
 			foreach (Component c in mComponents.ToArray())
 			{
 				if (c is MonoBehaviour)
-					((MonoBehaviour)c).WakeUp();
+					((MonoBehaviour)c).Enable();
 			}
 			foreach (Transform child in mTransform.mChildren.ToArray())
 			{
 				if (child.gameObject.mActiveSelf)
-					child.gameObject.AwakeTree();
+					child.gameObject.EnableTree();
 			}
 		}
 
@@ -61,8 +66,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Adds the [RequireComponent] types first; Awake runs at once when the object is active
-		/// in the hierarchy, else at its first activation.
+		/// Adds the [RequireComponent] types first; Awake and OnEnable run at once when the object
+		/// is active in the hierarchy, else at its activation.
 		/// </summary>
 		public Component AddComponent(Type type)
 		{
@@ -88,7 +93,7 @@ namespace UnityEngine
 			{
 				Host.sBehaviours.Add((MonoBehaviour)component);
 				if (activeInHierarchy)
-					((MonoBehaviour)component).WakeUp();
+					((MonoBehaviour)component).Enable();
 			}
 			return component;
 		}
