@@ -310,13 +310,13 @@ public class ControlsBase : MonoBehaviour
 			mPlayers.Add(AddInput(i));
 		}
 
-		//deal with controllers first
-		for (int i = 0; i < iControllers; i++)
+		//deal with controllers first: each gamepad, wherever it is listed, goes to the next player
+		for (int i = 0, iPlayer = 0; i < dData.Count && iPlayer < mPlayers.Count; i++)
 		{
 			//null check
-			if (dData[i].isController && mPlayers[i].iDevice == null)
+			if (dData[i].isController && mPlayers[iPlayer].iDevice == null)
 			{
-				mPlayers[i].SetDevice(dData[i].deviceIndex, true);
+				mPlayers[iPlayer++].SetDevice(dData[i].deviceIndex, true);
 			}
 		}
 
@@ -374,7 +374,7 @@ public class ControlsBase : MonoBehaviour
 			//null check
 			if (mPlayers[i].iDevice == null && tmpList.Count > 0)
 			{
-				if (i < InputManager.Devices.Count)
+				if (i - iControllers < tmpList.Count)
 				{
 					// Players left without a gamepad get profiles in order: with 2 gamepads,
 					// player at position 2 takes the first collected entry (2 - 2 = 0).

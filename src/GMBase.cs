@@ -244,7 +244,8 @@ public class GMBase : MonoBehaviour
 			// The first child Text is read without a null check, so the button needs a Text child.
 			Color col = text.color;
 
-			Image[] images = button.GetComponentsInChildren<Image>();
+			// Inactive icons too, as the one hidden last time may be the one needed now.
+			Image[] images = button.GetComponentsInChildren<Image>(true);
 			for (int i = 0; i < images.Length; i++)
 			{
 				if (images[i] != null)
@@ -257,12 +258,14 @@ public class GMBase : MonoBehaviour
 				}
 			}
 
-			// Only the icon for the current input device stays visible and becomes the button
-			// image; the other one is hidden.
+			// Only the icon for the current input device is shown and becomes the button image;
+			// the other one is hidden.
 			if (ControlsBase.InstanceBase.AnyControllerConnected)
 			{
 				if (keyboardImage != null)
 					ObjectManager.Set_Active(keyboardImage.gameObject, false);
+				if (controllerImage != null)
+					ObjectManager.Set_Active(controllerImage.gameObject, true);
 
 				button.UpdateButtonImage(controllerImage);
 			}
@@ -270,6 +273,8 @@ public class GMBase : MonoBehaviour
 			{
 				if (controllerImage != null)
 					ObjectManager.Set_Active(controllerImage.gameObject, false);
+				if (keyboardImage != null)
+					ObjectManager.Set_Active(keyboardImage.gameObject, true);
 
 				button.UpdateButtonImage(keyboardImage);
 			}

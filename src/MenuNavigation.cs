@@ -83,6 +83,7 @@ public class MenuNavigation : MonoBehaviour
 
 	//grid vars
 	private int mTotalItems = 0;
+	private int mMaxColumns = 0;
 
 	/// <summary>
 	/// The row ColumnMax last got with a valid index. It falls back to this row when asked about an
@@ -132,15 +133,14 @@ public class MenuNavigation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// With every row padded to the widest row (say 3 columns), row 2 column 1 gives 2 + 1 + 2*2 =
-	/// 7. That is not the row-major index 2*3 + 1 = 7 in every case: row 1 column 0 gives 1 + 0 + 2
-	/// = 3.
+	/// The row-major index with every row padded to the widest row: with 3 columns, row 2 column 1
+	/// gives 2 + 1 + 2*2 = 7, whatever the width of row 2 itself.
 	/// </summary>
 	public int TableIndex {
 		get {
 			int index = 0;
             if (RowIndex >= 0 && RowIndex <= RowMax()) {
-                index = RowIndex + ColumnIndex + (ColumnMax(RowIndex) * RowIndex);
+                index = RowIndex + ColumnIndex + ((mMaxColumns - 1) * RowIndex);
 			} else {
 				index = -1;
 			}
@@ -207,34 +207,33 @@ public class MenuNavigation : MonoBehaviour
 			if(rows[r] != null && rows[r].columns[c] != null)
 			{
 				go = rows[r].columns[c].gameObject;
-				if(go != null)
+				if(go != null && RunsOn(removable[i].uPlatforms))
 				{
-					// Only All, Standalone_All and Standalone_Win hide the button and mark it
-					// skipped; the other platform values do nothing here.
+					// An entry hides the button and marks it skipped only on its own platform.
 					switch(removable[i].uPlatforms)
 					{
 						case RemoveableObjects.UnityPlatforms.All:
 							ObjectManager.Set_Active(go, false);
 							mSkippedIndex.Add(removable[i].btnToRemove);
 							break;
-						case RemoveableObjects.UnityPlatforms.Android:	
-							break;
+						case RemoveableObjects.UnityPlatforms.Android:
+							goto case RemoveableObjects.UnityPlatforms.All;
 						case RemoveableObjects.UnityPlatforms.iOS:
-							break;
+							goto case RemoveableObjects.UnityPlatforms.All;
 						case RemoveableObjects.UnityPlatforms.Standalone_All:
 							ObjectManager.Set_Active(go, false);
 							mSkippedIndex.Add(removable[i].btnToRemove);
 							break;
 						case RemoveableObjects.UnityPlatforms.Standalone_Linux:
-							break;
+							goto case RemoveableObjects.UnityPlatforms.All;
 						case RemoveableObjects.UnityPlatforms.Standalone_OSX:
-							break;
+							goto case RemoveableObjects.UnityPlatforms.All;
 						case RemoveableObjects.UnityPlatforms.Standalone_Win:
 							ObjectManager.Set_Active(go, false);
 							mSkippedIndex.Add(removable[i].btnToRemove);
 							break;
 						case RemoveableObjects.UnityPlatforms.Webplayer:
-							break;
+							goto case RemoveableObjects.UnityPlatforms.All;
 						
 					}
 				}
@@ -264,15 +263,43 @@ public class MenuNavigation : MonoBehaviour
 			return;
 		}
 
-		// This also hides the object and marks the index skipped right away, whatever the
-		// platform.
+		// On its own platform this also hides the object and marks the index skipped right away.
 		RemoveableObjects asd = new RemoveableObjects();
 		asd.btnToRemove = index;
 		asd.uPlatforms = platform;
 		removable.Add(asd);
 
-		ObjectManager.Set_Active(rObject, false);
-		mSkippedIndex.Add(index);
+		if(RunsOn(platform))
+		{
+			ObjectManager.Set_Active(rObject, false);
+			mSkippedIndex.Add(index);
+		}
+	}
+
+	/// <summary>
+	/// Whether the game runs on this platform, so that an entry for it is removed.
+	/// </summary>
+	private static bool RunsOn(RemoveableObjects.UnityPlatforms platform)
+	{
+		RuntimePlatform running = Application.platform;
+		switch(platform)
+		{
+			case RemoveableObjects.UnityPlatforms.Standalone_All:
+				return running == RuntimePlatform.WindowsPlayer || running == RuntimePlatform.OSXPlayer || running == RuntimePlatform.LinuxPlayer;
+			case RemoveableObjects.UnityPlatforms.Standalone_Win:
+				return running == RuntimePlatform.WindowsPlayer;
+			case RemoveableObjects.UnityPlatforms.Standalone_OSX:
+				return running == RuntimePlatform.OSXPlayer;
+			case RemoveableObjects.UnityPlatforms.Standalone_Linux:
+				return running == RuntimePlatform.LinuxPlayer;
+			case RemoveableObjects.UnityPlatforms.Webplayer:
+				return running == RuntimePlatform.WindowsWebPlayer || running == RuntimePlatform.OSXWebPlayer;
+			case RemoveableObjects.UnityPlatforms.iOS:
+				return running == RuntimePlatform.IPhonePlayer;
+			case RemoveableObjects.UnityPlatforms.Android:
+				return running == RuntimePlatform.Android;
+		}
+		return true;
 	}
 
 	/// <summary>
@@ -288,15 +315,14 @@ public class MenuNavigation : MonoBehaviour
 			return;
 		}
 
-		// Removing inside a forward loop skips the element that follows each removal, so adjacent
-		// duplicates can survive.
-		for(int i = 0; i < removable.Count; i++)
+		// Removing from the back, so that every entry for this index goes, duplicates too.
+		for(int i = removable.Count - 1; i >= 0; i--)
 		{
 			if(index.x == removable[i].btnToRemove.x && index.y == removable[i].btnToRemove.y)
 				removable.RemoveAt(i);
 		}
 		ObjectManager.Set_Active(rObject, true);
-		for(int i = 0; i < mSkippedIndex.Count; i++)
+		for(int i = mSkippedIndex.Count - 1; i >= 0; i--)
 		{
 			if(index.x == mSkippedIndex[i].x)
 			{
@@ -328,8 +354,9 @@ public class MenuNavigation : MonoBehaviour
 
 		values.Sort();
 
-		// Throws when every row is null, because values is then empty.
-		int maxColumns = values[values.Count - 1];
+		// With no rows values is empty, and SetInitialPosition reports it.
+		int maxColumns = values.Count > 0 ? values[values.Count - 1] : 0;
+		mMaxColumns = maxColumns;
 
 		values.Clear();
 
@@ -645,8 +672,8 @@ public class MenuNavigation : MonoBehaviour
 	#region delay button navigation
 	/// <summary>
 	/// decrease is true for a positive axis. Vertical maps it to a lower column index and
-	/// Horizontal inverts it, so right moves to a higher column. Each loop turn waits 0.1 s and
-	/// then clears startedButton, letting Check* start a new step while the stick is still held.
+	/// Horizontal inverts it, so right moves to a higher column. While the stick is held it waits
+	/// 0.1 s once, then clears startedButton and ends, letting Check* start the next step.
 	/// </summary>
 	public IEnumerator DelayButtonChange(bool decrease)
 	{
@@ -657,7 +684,7 @@ public class MenuNavigation : MonoBehaviour
 			case NavDirection.Vertical:
 				UpdateColumn(decrease);
 				
-				while(
+				if(
 				      decrease ? (LS_Y >= 0.9f || DP_Y >= 0.9f) : (LS_Y <= -0.9f || DP_Y <= -0.9f)
 				      )
 				{
@@ -669,7 +696,7 @@ public class MenuNavigation : MonoBehaviour
 			case NavDirection.Horizontal:
 				UpdateColumn(!decrease);
 				
-				while(
+				if(
 				      decrease ? (LS_X >= 0.9f || DP_X >= 0.9f) : (LS_X <= -0.9f || DP_X <= -0.9f)
 				      )
 				{
@@ -680,18 +707,18 @@ public class MenuNavigation : MonoBehaviour
 			
 			case NavDirection.Both:
 				
-				// In Both mode the column or row keeps stepping every 0.1 s while held; the single
-				// moves come from the Check* calls.
+				// In Both mode the step is taken here, then the same 0.1 s wait; while the stick is
+				// held, the Check* calls start the next one.
 				if(decrease)
 				{
-					while(LS_X >= 0.9f || DP_X >= 0.9f)
+					if(LS_X >= 0.9f || DP_X >= 0.9f)
 					{
 						UpdateColumn(!decrease);
 						yield return new WaitForSeconds(0.1f);
 						startedButton = false;
 					}
 					
-					while(LS_Y >= 0.9f || DP_Y >= 0.9f)
+					if(LS_Y >= 0.9f || DP_Y >= 0.9f)
 					{
 						UpdateRow(decrease);
 						yield return new WaitForSeconds(0.1f);
@@ -700,14 +727,14 @@ public class MenuNavigation : MonoBehaviour
 				}
 				else
 				{
-					while(LS_X <= -0.9f || DP_X <= -0.9f)
+					if(LS_X <= -0.9f || DP_X <= -0.9f)
 					{
 						UpdateColumn(!decrease);
 						yield return new WaitForSeconds(0.1f);
 						startedButton = false;
 					}
 					
-					while(LS_Y <= -0.9f || DP_Y <= -0.9f)
+					if(LS_Y <= -0.9f || DP_Y <= -0.9f)
 					{
 						UpdateRow(decrease);
 						yield return new WaitForSeconds(0.1f);
@@ -1147,6 +1174,18 @@ public class MenuNavigation : MonoBehaviour
 		if(resetBoth)
 		{
 			mRowIndex = 0;
+		}
+		// Removed and padded cells are passed over: the first valid column of the row, or the
+		// first valid cell of the grid when the whole row is skipped.
+		while(IsBadIndex(mRowIndex, mColumnIndex) && mColumnIndex < ColumnMax(mRowIndex))
+		{
+			mColumnIndex++;
+		}
+		if(IsBadIndex(mRowIndex, mColumnIndex))
+		{
+			Vector2 index = FindFirstValidIndex();
+			mRowIndex = (int)index.x;
+			mColumnIndex = (int)index.y;
 		}
 	}
 	#endregion

@@ -55,15 +55,15 @@ public class TexturePackerToSprite: MonoBehaviour
 			return;
 		}
 
-		// Expects the rect two lines below the line holding "<spriteName>.png". If the match is on
-		// one of the last two lines, i + 2 is out of range.
+		// Expects the rect two lines below the line holding "<spriteName>.png" in quotes. If the
+		// match is on one of the last two lines, i + 2 is out of range.
 		string[] lines = file.text.Split('\n');
 
 		for(int i = 0; i < lines.Length; i++)
 		{
 			string line = lines[i].Trim();
-			// Every match overwrites rectInfo, so the last matching line wins.
-			if(line.Contains(spriteName + ".png"))
+			// The quotes keep another sprite whose name ends with this one from matching.
+			if(line.Contains("\"" + spriteName + ".png\""))
 			{
 				rectInfo = lines[i + 2];
 				success = true;

@@ -64,6 +64,26 @@ public class InputTests : GameTest
 		Assert.True(manager.player1.DeviceIsController);
 		Assert.False(manager.player2.DeviceIsController);
 		Assert.Contains("Warning: ControlsManager: There are not enough devices so Player 4 does not have one.", Log);
+
+		// Keyboards listed before a gamepad, and one keyboard with no profile on the list.
+		Host.Reset();
+		InputManager.Devices.Clear();
+		InputManager.AttachDevice(new UnityInputDevice(new Keyboard2Profile()));
+		manager = Scenes.BuildControls("Keyboard1Profile");
+		TestPadProfile.Attach();
+		Host.Frame();
+		Assert.Equal("TestPad,Keyboard1,NULL,NULL", string.Join(",", manager.players.ConvertAll(p => p.DeviceName)));
+		Assert.Contains("Warning: ControlsManager: There are not enough devices so Player 3 does not have one.", Log);
+
+		// More gamepads than players.
+		Host.Reset();
+		InputManager.Devices.Clear();
+		for (int i = 0; i < 5; i++)
+			TestPadProfile.Attach();
+		manager = Scenes.BuildControls("Keyboard1Profile");
+		Host.Frame();
+		Assert.Equal("TestPad,TestPad,TestPad,TestPad", string.Join(",", manager.players.ConvertAll(p => p.DeviceName)));
+		Assert.DoesNotContain("Error", Log);
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using Platform = MenuNavigation.RemoveableObjects.UnityPlatforms;
 
 /// <summary>
 /// MenuNavigation over grids built here: moving, skipping, wrapping and the setup errors.
@@ -7,6 +8,11 @@ using Xunit;
 public class NavigationTests : GameTest
 {
 	static MenuNavigation Grid(MenuNavigation.NavDirection direction, bool wrap, int[] widths, params Vector2[] removable)
+	{
+		return Grid(Platform.All, direction, wrap, widths, removable);
+	}
+
+	static MenuNavigation Grid(Platform platform, MenuNavigation.NavDirection direction, bool wrap, int[] widths, params Vector2[] removable)
 	{
 		GameObject root = new GameObject("Grid");
 		root.SetActive(false);
@@ -27,7 +33,7 @@ public class NavigationTests : GameTest
 			nav.rows.Add(row);
 		}
 		foreach (Vector2 index in removable)
-			nav.removable.Add(new MenuNavigation.RemoveableObjects { btnToRemove = index });
+			nav.removable.Add(new MenuNavigation.RemoveableObjects { btnToRemove = index, uPlatforms = platform });
 		root.SetActive(true);
 		Host.Frame();
 		return nav;
@@ -65,6 +71,20 @@ public class NavigationTests : GameTest
 		Press(KeyCode.DownArrow);
 		AssertAt(nav, 0, 0);
 		Assert.False(nav.buttonHighlight.gameObject.activeSelf);
+
+		// A held stick steps about every 0.1 s, and stops once navigation is locked.
+		nav = Grid(MenuNavigation.NavDirection.Vertical, false, new[] { 10 });
+		for (int frame = 0; frame < 30; frame++)
+			Host.Frame(KeyCode.S);
+		AssertAt(nav, 0, 5);
+		nav = Grid(MenuNavigation.NavDirection.Both, false, new[] { 10 });
+		for (int frame = 0; frame < 10; frame++)
+			Host.Frame(KeyCode.D);
+		AssertAt(nav, 0, 2);
+		nav.canUse = false;
+		for (int frame = 0; frame < 60; frame++)
+			Host.Frame(KeyCode.D);
+		AssertAt(nav, 0, 2);
 	}
 
 	[Fact]
@@ -81,6 +101,16 @@ public class NavigationTests : GameTest
 		Press(KeyCode.UpArrow);
 		Press(KeyCode.UpArrow);
 		AssertAt(nav, 0, 0);
+
+		// On this Linux player an entry for Linux or for every standalone is removed; one for
+		// Windows or Android stays.
+		Assert.False(Grid(Platform.Standalone_Linux, MenuNavigation.NavDirection.Vertical, false, new[] { 2 }, new Vector2(0, 1)).rows[0].columns[1].gameObject.activeSelf);
+		Assert.False(Grid(Platform.Standalone_All, MenuNavigation.NavDirection.Vertical, false, new[] { 2 }, new Vector2(0, 1)).rows[0].columns[1].gameObject.activeSelf);
+		Assert.True(Grid(Platform.Standalone_Win, MenuNavigation.NavDirection.Vertical, false, new[] { 2 }, new Vector2(0, 1)).rows[0].columns[1].gameObject.activeSelf);
+		nav = Grid(Platform.Android, MenuNavigation.NavDirection.Vertical, false, new[] { 2 }, new Vector2(0, 1));
+		Assert.True(nav.rows[0].columns[1].gameObject.activeSelf);
+		Press(KeyCode.DownArrow);
+		AssertAt(nav, 0, 1);
 	}
 
 	[Fact]
@@ -96,6 +126,8 @@ public class NavigationTests : GameTest
 		AssertAt(nav, 0, 1);
 		Press(KeyCode.UpArrow);
 		AssertAt(nav, 0, 2);
+		nav.Reset();
+		AssertAt(nav, 0, 1);
 	}
 
 	[Fact]
@@ -113,6 +145,7 @@ public class NavigationTests : GameTest
 		Press(KeyCode.LeftArrow);
 		Press(KeyCode.DownArrow);
 		AssertAt(nav, 1, 0);
+		Assert.Equal(3, nav.TableIndex);
 		Press(KeyCode.RightArrow);
 		AssertAt(nav, 1, 0);
 	}
@@ -133,7 +166,10 @@ public class NavigationTests : GameTest
 	{
 		MenuNavigation nav = Grid(MenuNavigation.NavDirection.Vertical, false, new[] { 3 });
 		GameObject middle = GameObject.Find("0,1");
-		nav.AddRemovableObject(middle, new Vector2(0, 1), MenuNavigation.RemoveableObjects.UnityPlatforms.Android);
+		nav.AddRemovableObject(middle, new Vector2(0, 1), Platform.Android);
+		Assert.True(middle.activeSelf);
+		nav.RemoveRemovableObject(middle, new Vector2(0, 1));
+		nav.AddRemovableObject(middle, new Vector2(0, 1), Platform.All);
 		Assert.False(middle.activeSelf);
 		Press(KeyCode.DownArrow);
 		AssertAt(nav, 0, 2);
@@ -144,7 +180,7 @@ public class NavigationTests : GameTest
 		Press(KeyCode.UpArrow);
 		AssertAt(nav, 0, 1);
 
-		nav.AddRemovableObject(null, new Vector2(0, 1), MenuNavigation.RemoveableObjects.UnityPlatforms.All);
+		nav.AddRemovableObject(null, new Vector2(0, 1), Platform.All);
 		Assert.Contains("Error: MenuNavigation: The provided GameObject is null!", Log);
 	}
 

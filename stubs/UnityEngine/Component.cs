@@ -41,6 +41,11 @@ namespace UnityEngine
 			return mGameObject.GetComponentsInChildren<T>();
 		}
 
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			return mGameObject.GetComponentsInChildren<T>(includeInactive);
+		}
+
 		/// <summary>
 		/// Calls the named method on every MonoBehaviour of this object, with the value when the
 		/// method takes one parameter and without it when it takes none.

@@ -125,17 +125,23 @@ namespace UnityEngine
 			return found.Length > 0 ? found[0] : default(T);
 		}
 
-		/// <summary>
-		/// This object's components and those of its active children, depth first.
-		/// </summary>
 		public T[] GetComponentsInChildren<T>()
 		{
+			return GetComponentsInChildren<T>(false);
+		}
+
+		/// <summary>
+		/// This object's components and those of its children, depth first; inactive children only
+		/// when asked for.
+		/// </summary>
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
 			List<T> found = new List<T>();
-			Collect(found);
+			Collect(found, includeInactive);
 			return found.ToArray();
 		}
 
-		void Collect<T>(List<T> found)
+		void Collect<T>(List<T> found, bool includeInactive)
 		{
 			foreach (Component c in mComponents)
 			{
@@ -144,8 +150,8 @@ namespace UnityEngine
 			}
 			foreach (Transform child in mTransform.mChildren)
 			{
-				if (child.gameObject.mActiveSelf)
-					child.gameObject.Collect(found);
+				if (includeInactive || child.gameObject.mActiveSelf)
+					child.gameObject.Collect(found, includeInactive);
 			}
 		}
 

@@ -38,6 +38,19 @@ namespace UnityEngine
 	public static class Application
 	{
 		/// <summary>
+		/// The host runs as the standalone player of the machine's own system.
+		/// </summary>
+		public static RuntimePlatform platform
+		{
+			get
+			{
+				if (OperatingSystem.IsWindows())
+					return RuntimePlatform.WindowsPlayer;
+				return OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+			}
+		}
+
+		/// <summary>
 		/// The scene is built at the start of the next frame.
 		/// </summary>
 		public static void LoadLevelAdditive(string name)

@@ -92,6 +92,11 @@ namespace UnityEngine
 		SolidColor = 2,
 	}
 
+	public enum RuntimePlatform
+	{
+		OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, IPhonePlayer, Android, LinuxPlayer,
+	}
+
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute
 	{
