@@ -16,11 +16,19 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		ResetEngine();
+		Console.SetOut(mLog);
+	}
+
+	/// <summary>
+	/// An empty engine with no devices, as at the start of a test.
+	/// </summary>
+	protected static void ResetEngine()
+	{
 		Host.Reset();
 		InputManager.Devices.Clear();
-		// Marks frame 0 as updated, so that frame 1 of this test updates the devices.
+		// Marks frame 0 as updated, so that frame 1 updates the devices.
 		InputManager.Update();
-		Console.SetOut(mLog);
 	}
 
 	public void Dispose()

@@ -66,8 +66,7 @@ public class InputTests : GameTest
 		Assert.Contains("Warning: ControlsManager: There are not enough devices so Player 4 does not have one.", Log);
 
 		// Keyboards listed before a gamepad, and one keyboard with no profile on the list.
-		Host.Reset();
-		InputManager.Devices.Clear();
+		ResetEngine();
 		InputManager.AttachDevice(new UnityInputDevice(new Keyboard2Profile()));
 		manager = Scenes.BuildControls("Keyboard1Profile");
 		TestPadProfile.Attach();
@@ -76,8 +75,7 @@ public class InputTests : GameTest
 		Assert.Contains("Warning: ControlsManager: There are not enough devices so Player 3 does not have one.", Log);
 
 		// More gamepads than players.
-		Host.Reset();
-		InputManager.Devices.Clear();
+		ResetEngine();
 		for (int i = 0; i < 5; i++)
 			TestPadProfile.Attach();
 		manager = Scenes.BuildControls("Keyboard1Profile");
@@ -96,8 +94,7 @@ public class InputTests : GameTest
 		Assert.Contains("Error: ControlsManager: There are no devices!", Log);
 		Assert.Empty(manager.players);
 
-		Host.Reset();
-		InputManager.Devices.Clear();
+		ResetEngine();
 		TestPadProfile.Attach();
 		manager = Scenes.BuildControls();
 		manager.MaxPlayers = 0;
