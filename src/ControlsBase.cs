@@ -30,7 +30,7 @@ public class ControlsBase : MonoBehaviour
 		/// Position of this device's name in InControl's custom profile list, or -1 when it has
 		/// none.
 		/// </summary>
-		public int cusmtomIndex = -1;
+		public int customIndex = -1;
 	}
 
 	private bool bAnyControllerConnected;
@@ -336,7 +336,7 @@ public class ControlsBase : MonoBehaviour
 				// A device matches a profile when the profile string contains the device name.
 				if (InControl.customProfiles[j].Contains(dData[i].name))
 				{
-					dData[i].cusmtomIndex = j;
+					dData[i].customIndex = j;
 				}
 			}
 		}
@@ -352,7 +352,7 @@ public class ControlsBase : MonoBehaviour
 				if (dData[j] != null)
 				{
 					//check if we have our custom profile and that this will be the right one for this player index
-					if (dData[j].cusmtomIndex == i)
+					if (dData[j].customIndex == i)
 					{
 						//the simulated list is placed in order by indices (controllers first)
 						tmpList.Add(j);
