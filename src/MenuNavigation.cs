@@ -264,10 +264,10 @@ public class MenuNavigation : MonoBehaviour
 		}
 
 		// On its own platform this also hides the object and marks the index skipped right away.
-		RemoveableObjects asd = new RemoveableObjects();
-		asd.btnToRemove = index;
-		asd.uPlatforms = platform;
-		removable.Add(asd);
+		RemoveableObjects removableObject = new RemoveableObjects();
+		removableObject.btnToRemove = index;
+		removableObject.uPlatforms = platform;
+		removable.Add(removableObject);
 
 		if(RunsOn(platform))
 		{
