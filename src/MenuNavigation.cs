@@ -202,8 +202,8 @@ public class MenuNavigation : MonoBehaviour
 			}
 
 			GameObject go = null;
-			// columns[c] throws if c is past this row's own count, because the check above uses
-			// ColumnMax(r), which is this row's count minus one.
+			// columns[c] is in range, because the check above uses ColumnMax(r), which is this
+			// row's count minus one.
 			if(rows[r] != null && rows[r].columns[c] != null)
 			{
 				go = rows[r].columns[c].gameObject;
