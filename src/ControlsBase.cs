@@ -55,14 +55,14 @@ public class ControlsBase : MonoBehaviour
 		{
 			if (mBaseInstance == null)
 			{
-				GameObject newObject = GameObject.Find("_ControlsManager");
+				GameObject go = GameObject.Find("_ControlsManager");
 
-				if (newObject == null)
+				if (go == null)
 				{
-					UnityEngine.Object temp = ObjectManager.LoadResource("Prefabs/", "ControlsManager");
-					if (temp != null)
+					UnityEngine.Object prefab = ObjectManager.LoadResource("Prefabs/", "ControlsManager");
+					if (prefab != null)
 					{
-						GameObject clone = Instantiate(temp) as GameObject;
+						GameObject clone = Instantiate(prefab) as GameObject;
 						clone.name = "_ControlsManager";
 						mBaseInstance = clone.GetComponent<ControlsBase>();
 					}
@@ -79,7 +79,7 @@ public class ControlsBase : MonoBehaviour
 				}
 				else 
 				{
-					mBaseInstance = newObject.GetComponent<ControlsBase>();
+					mBaseInstance = go.GetComponent<ControlsBase>();
 				}
 			}
 
@@ -394,11 +394,11 @@ public class ControlsBase : MonoBehaviour
 	private PlayerControls AddInput(int index)
 	{
 		GameObject player = null;
-		UnityEngine.Object temp = ObjectManager.LoadResource("Prefabs/", "PlayerControls");
+		UnityEngine.Object prefab = ObjectManager.LoadResource("Prefabs/", "PlayerControls");
 
-		if (temp != null)
+		if (prefab != null)
 		{
-			player = Instantiate(temp, Vector3.zero, Quaternion.identity) as GameObject;
+			player = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
 			player.name = "_Player" + index;
 			player.transform.parent = transform;
 		}

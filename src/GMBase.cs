@@ -25,12 +25,12 @@ public class GMBase : MonoBehaviour
 
 				if (go == null)
 				{
-					Object temp = ObjectManager.LoadResource("Prefabs/", "GameManager");
-					if (temp != null)
+					Object prefab = ObjectManager.LoadResource("Prefabs/", "GameManager");
+					if (prefab != null)
 					{
-						GameObject gogo = Instantiate(temp) as GameObject;
-						gogo.name = "_GameManager";
-						mInstanceBase = gogo.GetComponent<GMBase>();
+						GameObject clone = Instantiate(prefab) as GameObject;
+						clone.name = "_GameManager";
+						mInstanceBase = clone.GetComponent<GMBase>();
 					}
 					else
 					{
