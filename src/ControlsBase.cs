@@ -718,7 +718,7 @@ public class ControlsBase : MonoBehaviour
 	/// </summary>
 	public float LS_X()
 	{
-		float temp = 0.0f;
+		float value = 0.0f;
 
 		for (int i = 0; i < mPlayers.Count; i++)
 		{
@@ -726,17 +726,17 @@ public class ControlsBase : MonoBehaviour
 			{
 				if (mPlayers[i].LS_X() != 0.0f)
 				{
-					temp = mPlayers[i].LS_X();
+					value = mPlayers[i].LS_X();
 				}
 			}
 		}
 
-		return temp;
+		return value;
 	}
 
 	public float LS_Y()
 	{
-		float temp = 0.0f;
+		float value = 0.0f;
 		
 		for (int i = 0; i < mPlayers.Count; i++)
 		{
@@ -744,17 +744,17 @@ public class ControlsBase : MonoBehaviour
 			{
 				if (mPlayers[i].LS_Y() != 0.0f)
 				{
-					temp = mPlayers[i].LS_Y();
+					value = mPlayers[i].LS_Y();
 				}
 			}
 		}
 		
-		return temp;
+		return value;
 	}
 
 	public float RS_X()
 	{
-		float temp = 0.0f;
+		float value = 0.0f;
 		
 		for (int i = 0; i < mPlayers.Count; i++)
 		{
@@ -762,17 +762,17 @@ public class ControlsBase : MonoBehaviour
 			{
 				if (mPlayers[i].RS_X() != 0.0f)
 				{
-					temp = mPlayers[i].RS_X();
+					value = mPlayers[i].RS_X();
 				}
 			}
 		}
 		
-		return temp;
+		return value;
 	}
 
 	public float RS_Y()
 	{
-		float temp = 0.0f;
+		float value = 0.0f;
 		
 		for (int i = 0; i < mPlayers.Count; i++)
 		{
@@ -780,17 +780,17 @@ public class ControlsBase : MonoBehaviour
 			{
 				if (mPlayers[i].RS_Y() != 0.0f)
 				{
-					temp = mPlayers[i].RS_Y();
+					value = mPlayers[i].RS_Y();
 				}
 			}
 		}
 		
-		return temp;
+		return value;
 	}
 
 	public float DP_X()
 	{
-		float temp = 0.0f;
+		float value = 0.0f;
 		
 		for (int i = 0; i < mPlayers.Count; i++)
 		{
@@ -798,17 +798,17 @@ public class ControlsBase : MonoBehaviour
 			{
 				if (mPlayers[i].DP_X() != 0.0f)
 				{
-					temp = mPlayers[i].DP_X();
+					value = mPlayers[i].DP_X();
 				}
 			}
 		}
 		
-		return temp;
+		return value;
 	}
 
 	public float DP_Y()
 	{
-		float temp = 0.0f;
+		float value = 0.0f;
 		
 		for (int i = 0; i < mPlayers.Count; i++)
 		{
@@ -816,12 +816,12 @@ public class ControlsBase : MonoBehaviour
 			{
 				if (mPlayers[i].DP_Y() != 0.0f)
 				{
-					temp = mPlayers[i].DP_Y();
+					value = mPlayers[i].DP_Y();
 				}
 			}
 		}
 		
-		return temp;
+		return value;
 	}
 
 	/// <summary>
