@@ -830,19 +830,19 @@ public class ControlsBase : MonoBehaviour
 	/// </summary>
 	public void SetPlayerDevice(PlayerControls player, int deviceIndex)
 	{
-		int playerCount = 0;
+		int detachedPlayers = 0;
 
 		//we always need at least one device!
 		for (int i = 0; i < mPlayers.Count; i++)
 		{
 			if (mPlayers[i].DeviceIndex == -1)
 			{
-				playerCount++;
+				detachedPlayers++;
 			}
 		}
 
 		// With 4 players, 3 detached ones (more than 4 - 2) blocks a detach; an attach goes through.
-		if (deviceIndex == -1 && playerCount > mPlayers.Count - 2)
+		if (deviceIndex == -1 && detachedPlayers > mPlayers.Count - 2)
 		{
 			Debug.LogError("ControlsManager: the last device was about to be detached. You need at least one active device!");
 			return;
