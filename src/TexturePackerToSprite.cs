@@ -73,19 +73,19 @@ public class TexturePackerToSprite: MonoBehaviour
 
 	private Rect GetRect()
 	{
-		Rect tempRect = new Rect(0,0,0,0);
+		Rect rect = new Rect(0,0,0,0);
 		// Reads fields 3, 5, 7 and 9 after splitting on , : { }. y becomes y plus height, so the
 		// rect's y is its bottom edge.
-		string[] about = rectInfo.Split(new char[] {',', ':', '{', '}'});
-		for(int i = 0; i < about.Length; i++)
+		string[] fields = rectInfo.Split(new char[] {',', ':', '{', '}'});
+		for(int i = 0; i < fields.Length; i++)
 		{
-			tempRect.x = float.Parse(about[3]);
-			tempRect.y = float.Parse(about[5]) + float.Parse(about[9]);
-			tempRect.width = float.Parse(about[7]);
-			tempRect.height = float.Parse(about[9]);
+			rect.x = float.Parse(fields[3]);
+			rect.y = float.Parse(fields[5]) + float.Parse(fields[9]);
+			rect.width = float.Parse(fields[7]);
+			rect.height = float.Parse(fields[9]);
 		}
 
-		return tempRect;
+		return rect;
 	}
 
 	private TextAsset GetFile(string fileName)
