@@ -482,12 +482,12 @@ public class MenuNavigation : MonoBehaviour
 
 	public BetterButton GetCurrentButton()
 	{
-		Transform currRow = rows[mRowIndex].columns[mColumnIndex];
-		BetterButton script = currRow.GetComponent<BetterButton>();
+		Transform btn = rows[mRowIndex].columns[mColumnIndex];
+		BetterButton script = btn.GetComponent<BetterButton>();
 		if(script != null)
 			return script;
 		
-		BetterButton childScript = currRow.GetComponentInChildren<BetterButton>();
+		BetterButton childScript = btn.GetComponentInChildren<BetterButton>();
 		if(childScript != null)
 			return childScript;
 
