@@ -22,7 +22,7 @@ public class ControlsPanel : MonoBehaviour {
 	}
 
 	void Update() {
-		// Pressing select also leaves this screen, the same as back.
+		// The B button also leaves this screen, the same as the back prompt.
 		if(ControlsManager.Instance.GetB_Select()) {
 			Back ();
 		}
